@@ -3,19 +3,12 @@ namespace Sitecore.Support.Resources.Media
   using System.Web;
   using System.Web.Caching;
   using Sitecore;
-  using Sitecore.Collections;
   using Sitecore.Configuration;
-  using Sitecore.Data.Items;
   using Sitecore.Diagnostics;
-  using Sitecore.Events;
-  using Sitecore.IO;
   using Sitecore.Resources;
   using Sitecore.Resources.Media;
-  using Sitecore.Security.AccessControl;
-  using Sitecore.Security.Accounts;
   using Sitecore.SecurityModel;
   using Sitecore.Sites;
-  using Sitecore.StringExtensions;
   internal class MediaRequestHandler:Sitecore.Resources.Media.MediaRequestHandler
   {
     #region Public methods
