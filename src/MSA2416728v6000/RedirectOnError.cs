@@ -21,6 +21,10 @@ namespace Sitecore.Support.MSA2416728v6000
       // read as currently configured.
       Configuration rootWebConfig=WebConfigurationManager.OpenWebConfiguration("~");
       CustomErrorsSection customErrorsSection=(CustomErrorsSection)rootWebConfig.GetSection("system.web/customErrors");
+      if(customErrorsSection.DefaultRedirect==null)
+      {
+        return;
+      }
       var defaultRedirect=customErrorsSection.DefaultRedirect.ToString();
       // Transfers to that page for any unhandled application error.
       HttpContext.Current.Server.Transfer(defaultRedirect);
