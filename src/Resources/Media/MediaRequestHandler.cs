@@ -14,7 +14,7 @@ namespace Sitecore.Support.Resources.Media
     #region Public methods
     public override void ProcessRequest(HttpContext context)
     {
-      Assert.ArgumentNotNull((object)context,"context");
+      Assert.ArgumentNotNull(context,"context");
       MediaRequest request=MediaManager.ParseMediaRequest(context.Request);
       if(request!=null)
       {
